@@ -12,6 +12,9 @@ public class LoadAD : MonoBehaviour {
     }
 	
 	void LoadAd () {
-        
+        if (System.Array.IndexOf(loadAdSceneNames, Application.loadedLevelName) >= 0)
+        {
+            SDKManager.Instance().ShowInterstitial();
+        }
     }
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using LevelSystem2;
-using ExtensityMethods;
 
 public class ParkArea: MonoBehaviour {
     public ParkTriger[] Sides;

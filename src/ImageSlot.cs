@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ImageSlot : MonoBehaviour
+{
+	public void Init(float max, float value)
+	{
+		GetComponent<Image>().fillAmount = value / max;
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public abstract class SDKComponent : MonoBehaviour
+{
+	public abstract void BuySucceeded();
+}
