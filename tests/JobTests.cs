@@ -267,13 +267,14 @@ public class JobTests
 	[Fact]
 	public void AdsAfterHalfASecondInListedLevels()
 	{
+		var lines = ReadTips.Append("wait 0.6").ToArray();
 		Program.Load("Level1");
-		Assert.Contains("Ad: interstitial shown", Send(ReadTips.Concat(new[] { "wait 0.6" }).ToArray()));
+		Assert.Contains("Ad: interstitial shown", Send(lines));
 		Program.Load("Level4");
-		Assert.DoesNotContain("Ad:", Send(ReadTips.Concat(new[] { "wait 0.6" }).ToArray()).Split("Scene Level4")[1]);
+		Assert.DoesNotContain("Ad:", Send(lines).Split("Scene Level4")[1]);
 		SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
 		Program.Load("Level1");
-		Assert.DoesNotContain("Ad:", Send(ReadTips.Concat(new[] { "wait 0.6" }).ToArray()).Split("Scene Level1")[2]);
+		Assert.DoesNotContain("Ad:", Send(lines).Split("Scene Level1")[2]);
 	}
 
 	[Fact]
