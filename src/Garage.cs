@@ -247,7 +247,7 @@ public class Garage : SDKComponent
 	}
 	public void HideAllContain()
 	{
-		for (int i = 0; i < GetNowCar().trashmaster_list.Count; i++) {
+		for (int i = 0; i < trashmasterTrasnform.Count; i++) {
 			ToggleContainer(i,false);
 		}
 	}

@@ -46,6 +46,7 @@ public class LevelIcon : MonoBehaviour {
 			levelText.enabled = false;
 		}
 		for (int i = 0; i < stars.Length; i++) {
+			stars [i].enabled = true;
 			// The first starCount stars are lit, e.g. 2 of 3 gives two light stars and one dark
 			// one.
 			if (i<starCount) {

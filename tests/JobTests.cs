@@ -104,6 +104,9 @@ public class JobTests
 		var bin = GameObject.Find("Dustbin2(Clone)").transform;
 		Assert.Equal(new Vector3(0, 52, 0), bin.position);
 		Assert.Equal(13f / 20, Find<Image>("Capacity").fillAmount);
+		Garage.cars[1].trashmaster_list.RemoveAt(1);
+		Send("Garage OnRight");
+		Assert.Null(GameObject.Find("Dustbin2(Clone)"));
 	}
 
 	[Fact]
@@ -186,6 +189,9 @@ public class JobTests
 		Assert.Equal(new[] { "light", "light", "dark" }, icon.stars.Select(s => s.sprite.name));
 		Assert.Equal("1", icon.levelNumberText.images[0].sprite.name);
 		Assert.False(icon.levelNumberText.images[1].enabled);
+		icon.SetLock();
+		icon.SetUnLock();
+		Assert.All(icon.stars, s => Assert.True(s.enabled));
 		var text = Send("Icon3 OnClick", "wait 0.3");
 		Assert.Contains("Menu_Click01", text);
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
