@@ -38,7 +38,7 @@ public class Garage : SDKComponent
 		List<string> allKey=Main.Sington ().GetKeysBySchema ("Car");
 		for (int i = 0; i < allKey.Count; i++) {
 			GDECarData data;
-			GameDataEditor.DictionaryExtensions.TryGetCustom<string, object, GDECarData>(GDEDataManager.DataDictionary, allKey[i], out data);
+			GDEDataManager.DataDictionary.TryGetCustom(allKey[i], out data);
 			cars.Add(data);
 		}
 		
