@@ -18,7 +18,7 @@ public class ItemBuyButton : SDKComponent
 	public UnityEngine.UI.Text needmoney;
 	public UnityEngine.UI.Text capacityValue;
 	public GDEItemData data;
-	public ItemBuyButton.ItemType type;
+	public ItemType type;
 	public string capacityHead="T";
 
 	public UnityEngine.UI.Image[] selectedFrame;
