@@ -18,7 +18,7 @@ public class BuyCashButton : SDKComponent
     public bool removeAd;
 
     void Start()
-        {
+    {
     
     }
     public void ClickBuy()
@@ -42,9 +42,9 @@ public class BuyCashButton : SDKComponent
         // Only AddCoin is added to the balance; tempAddCoin is only displayed.
         Main.Sington().GetUserData().money += AddCoin;
         Debug.Log("BuyOK");
-    if(removeAd)
+        if(removeAd)
         {
             SDKManager.Instance().CloseAdMobeInterstitialAllTheTime();
         }
-}
+    }
 }
